@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Button_Exit : MonoBehaviour {
+
+	/// <summary>
+	/// Goes back to the start scene without a click sound.
+	/// </summary>
+	private void OnClick () {
+		GameManager.instance.initStartScene ();
+	}
+}

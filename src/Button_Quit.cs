@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Button_Quit : MonoBehaviour {
+
+	private void OnClick () {
+		Application.Quit ();
+	}
+}
