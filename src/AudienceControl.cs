@@ -78,3 +78,26 @@ public enum AnimatorType
 	AnimatorType_Satisfied_Out = 4,				//开始走路
 	AnimatorType_Angry_Out = 5,					//开始走路
 }
+
+//耐心颜色
+public enum AttitudeType
+{
+	VeryAgree = 0,							//绿
+	Agree = 1,								//黄
+	agreeable = 2,							//红
+	NothingType = 3,						//无
+}
+
+//排队位置
+public enum FloorIndex
+{
+	Left_1 = 1,
+	Left_2 = 2,
+	Left_3 = 3,
+	Center_1 = 4,
+	Center_2 = 5,
+	Center_3 = 6,
+	Right_1 = 7,
+	Right_2 = 8,
+	Right_3 = 9,
+}

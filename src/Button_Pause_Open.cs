@@ -5,7 +5,7 @@ public class Button_Pause_Open : MonoBehaviour {
 
 	private void OnClick () {
 		// Pause opens only outside the course mode.
-		if (CourseManager.instance.courseType == CourseType.NoCourse) {
+		if (CourseManager.instance.courseType == CourseType.CourseType_None) {
 			UIManager.instance.gamePause (openOrigin);
 		}
 	}

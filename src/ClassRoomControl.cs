@@ -42,3 +42,17 @@ public enum AnimatorStep
 	Process = 1,		//正在处理
 	End = 2,			//完成一次
 }
+
+//动画事件
+[System.Serializable]
+public class AnimatorEvent
+{
+	public string animationTag;
+	public int layer;
+	public float startTime;
+	public float processTime;
+	public float endTime;
+	public int methodCallCount;
+	public GameObject messageTarget;
+	public string methodCall;
+}

@@ -24,7 +24,7 @@ public class ComponentManager : MonoBehaviour {
 		AudioManager.instance.playAudio (AudioName.Audio_Component_Add, false);
 	}
 
-	public void inMove (int[] tIndexArray) {
+	public void inMove (params int[] tIndexArray) {
 		// All listed props move together but the add sound plays only once.
 		foreach (int _tIndex in tIndexArray) {
 			iTween.MoveTo (componentPropertyArray [_tIndex].currentObject, iTween.Hash ("position", componentPropertyArray [_tIndex].targetObject.position, 

@@ -27,7 +27,7 @@ public class Component_Fly : MonoBehaviour {
 		downSpeed = 0.05f;
 		float speed = Random.Range (0.2f, 0.3f);
 		// The parent's direction picks which side the prop flies to and which way it spins.
-		if (transform.parent.GetComponent<Monster_Component> ().getDirection () == ParabolaDirection.Left) {
+		if (transform.parent.GetComponent<Monster_Component> ().getDirection () == ComponentDirection.ComponentDirection_Left) {
 			rotateIncrement = 0.3f;
 			leftSpeed = speed;
 			rightSpeed = 0f;

@@ -204,9 +204,9 @@ public class CourseManager : MonoBehaviour
                 courseMonster = Monster_Object.gameObject;
                 gamePause();
 
-                // Harvest monsters are tapped and get the finger hint; every other type is swiped
+                // Good monsters are tapped and get the finger hint; every other type is swiped
                 // and gets the arrow.
-                if (Monster_Type == MonsterType.Harvest)
+                if (Monster_Type == MonsterType.Monster_Good)
                 {
                     courseType = CourseType.CourseType_Click;
 

@@ -686,7 +686,7 @@ public class GameManager : MonoBehaviour
 						// Only upward (or level) swipes reject a visitor. Downward drags do
 						// nothing.
 						if (startPosition.y <= endPosition.y) {
-							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_Undone) {
+							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
 	                            phaseObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
 	                        } else if (CourseManager.instance.courseMonster == this.phaseObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
@@ -711,7 +711,7 @@ public class GameManager : MonoBehaviour
 							angle = 360 - angle;
 						}
 						if (startPosition.y <= endPosition.y) {
-							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_Undone) {
+							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
 	                            phaseObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
 	                        } else if (CourseManager.instance.courseMonster == this.phaseObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
@@ -723,7 +723,7 @@ public class GameManager : MonoBehaviour
 					}
 				} else {
 					if (this.phaseObject != null && this.phaseObject.GetComponent<Monster> ().isClick) {
-						if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_Undone) {
+						if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
 							// Approving a bad visitor ends the run. isEnd is set before
 							// handleMonster so the game-over check below fires this frame.
 							if (this.phaseObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {

@@ -356,7 +356,7 @@ public class Monster : MonoBehaviour {
 			// ManYi, later playAnimation calls also turn off the collider.
 			playAnimation(AnimationType.AnimationType_ManYi);
 			
-		}else if(tHandleType == HandleType.Handle_SlideOff){//滑动事件
+		}else if(tHandleType == HandleType.Handle_Slide){//滑动事件
 			if(monsterType == MonsterType.Monster_Good){//不满意
 				handleResult = false;
 				//分析处理结果
@@ -379,7 +379,7 @@ public class Monster : MonoBehaviour {
 		handleType = tHandleType;
 		hanldAngle = ag;
 		
-		if(tHandleType == HandleType.Handle_SlideOff){//拉走逻辑
+		if(tHandleType == HandleType.Handle_Slide){//拉走逻辑
 			
 			openComponent();
 			StartCoroutine(delayLeave(0));
@@ -424,13 +424,13 @@ public class Monster : MonoBehaviour {
 			break;
 		}
 
-		if(handleType == HandleType.Handle_SlideOff){
+		if(handleType == HandleType.Handle_Slide){
 			//隐藏不满意标识
 			Patience_Parent.SetActive(false);
 		}
 		
 		//判断运动方向
-		if(handleType == HandleType.Handle_SlideOff){
+		if(handleType == HandleType.Handle_Slide){
 
 			//创建新的方向
 			moveDirection = Vector3.up;
@@ -485,7 +485,7 @@ public class Monster : MonoBehaviour {
 		
 		if(isHandle){
 			
-			if(handleType == HandleType.Handle_SlideOff){
+			if(handleType == HandleType.Handle_Slide){
 				
 				//旋转图片
 				monsterChild.Rotate(new Vector3(monsterChild.eulerAngles.x ,monsterChild.eulerAngles.y ,monsterChild.eulerAngles.z + rotateIncrement));
@@ -498,7 +498,7 @@ public class Monster : MonoBehaviour {
 			if(transform.position.y > GameManager.instance.getSceneSize().y / 2 || transform.position.y < -(GameManager.instance.getSceneSize().y / 2) || transform.position.x > GameManager.instance.getSceneSize().x / 2 || transform.position.x < -(GameManager.instance.getSceneSize().x / 2)){
 				// Neglect is counted only for timeouts and for good characters that were slid off;
 				// a bad one slid away costs nothing.
-				if(handleType == HandleType.Handle_TimeOut || (handleType == HandleType.Handle_SlideOff && monsterType == MonsterType.Monster_Good)){
+				if(handleType == HandleType.Handle_TimeOut || (handleType == HandleType.Handle_Slide && monsterType == MonsterType.Monster_Good)){
 					GameManager.instance.addNeglect();
 
 					if(handleType == HandleType.Handle_TimeOut){
@@ -947,7 +947,7 @@ public class Monster : MonoBehaviour {
 			default:
 				break;
 			}
-		}else if(tHandleType == HandleType.Handle_SlideOff){//滑动拉走
+		}else if(tHandleType == HandleType.Handle_Slide){//滑动拉走
 
 			//根据不同类型播放不同音频（拉走）
 			switch (monsterIndex) {

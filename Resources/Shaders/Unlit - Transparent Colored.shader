@@ -1,0 +1,1 @@
+// Blank placeholder for the shader "Unlit - Transparent Colored" (no real shader code).

@@ -1,0 +1,158 @@
+// Stand-in for the engine's value types (Unity): vectors, rotations, colours, rects, Mathf and Random,
+// written from the calls in src/ so that the scripts run headless.
+using System;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 zero { get { return new Vector2(0, 0); } }
+		public static Vector2 one { get { return new Vector2(1, 1); } }
+		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).x * (a - b).x + (a - b).y * (a - b).y < 1e-10f; }
+		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
+		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
+		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
+		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
+	}
+
+	public struct Vector3
+	{
+		public float x, y, z;
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0; }
+		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
+		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
+		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
+		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
+		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+		public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return d.x * d.x + d.y * d.y + d.z * d.z < 1e-10f; }
+		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
+		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
+		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+	}
+
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+
+		// The engine turns about z, then x, then y.
+		public static Quaternion Euler(float ex, float ey, float ez)
+		{
+			return Axis(0, 1, 0, ey) * Axis(1, 0, 0, ex) * Axis(0, 0, 1, ez);
+		}
+		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+		static Quaternion Axis(float ax, float ay, float az, float degrees)
+		{
+			double h = degrees * Math.PI / 360.0;
+			float s = (float)Math.Sin(h);
+			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
+		}
+		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float r12 = 2 * (y * z - w * x), r02 = 2 * (x * z + w * y), r22 = 1 - 2 * (x * x + y * y);
+				float r10 = 2 * (x * y + w * z), r11 = 1 - 2 * (x * x + z * z);
+				float r20 = 2 * (x * z - w * y), r00 = 1 - 2 * (y * y + z * z);
+				double ex = Math.Asin(Math.Max(-1, Math.Min(1, -r12))), ey, ez;
+				if (Math.Abs(r12) < 0.99999f) { ey = Math.Atan2(r02, r22); ez = Math.Atan2(r10, r11); }
+				else { ey = Math.Atan2(-r20, r00); ez = 0; }
+				return new Vector3(Norm(ex), Norm(ey), Norm(ez));
+			}
+		}
+		static float Norm(double radians)
+		{
+			double d = radians * 180.0 / Math.PI % 360.0;
+			if (d < 0) d += 360.0;
+			return Math.Abs(d - 360.0) < 1e-4 ? 0 : (float)d;
+		}
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
+			return new Vector3(r.x, r.y, r.z);
+		}
+		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+	}
+
+	public struct Color
+	{
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1) { }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color black { get { return new Color(0, 0, 0, 1); } }
+		public static Color red { get { return new Color(1, 0, 0, 1); } }
+		public static Color green { get { return new Color(0, 1, 0, 1); } }
+		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
+		public static Color clear { get { return new Color(0, 0, 0, 0); } }
+		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+	}
+
+	public struct Rect
+	{
+		public float x, y, width, height;
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float xMin { get { return x; } }
+		public float yMin { get { return y; } }
+		public float xMax { get { return x + width; } }
+		public float yMax { get { return y + height; } }
+		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
+	}
+
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Rad2Deg = 57.29578f;
+		public const float Deg2Rad = PI / 180f;
+		public static float Atan(float f) { return (float)Math.Atan(f); }
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int i) { return Math.Abs(i); }
+		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
+		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+	}
+
+	public static class Random
+	{
+		static System.Random rng = new System.Random();
+		static int currentSeed;
+		public static int seed { get { return currentSeed; } set { currentSeed = value; rng = new System.Random(value); } }
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float value { get { return (float)rng.NextDouble(); } }
+	}
+}
