@@ -191,7 +191,7 @@ namespace UnityEngine
 		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
-		internal float resumeAt;
+		internal float resumeAt, steppedAt;
 		internal bool done;
 	}
 
@@ -253,6 +253,13 @@ namespace UnityEngine
 			lock (output) output.Clear();
 		}
 
+		// As the engine does, a script's exception is logged and the frame goes on.
+		internal static void Report(Exception e)
+		{
+			string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+			Print("exception: " + e.GetType().Name + ": " + e.Message + " " + at);
+		}
+
 		static Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
@@ -273,7 +280,7 @@ namespace UnityEngine
 			ParameterInfo[] ps = m.GetParameters();
 			object result;
 			try { result = m.Invoke(c, ps.Length == 0 ? null : new object[] { value }); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Report(e.InnerException); return; }
 			if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result, null);
 		}
 
@@ -333,12 +340,13 @@ namespace UnityEngine
 		static void Step(Coroutine co)
 		{
 			co.waitingFor = null;
+			co.steppedAt = Time.realtimeSinceStartup;
 			while (!co.done)
 			{
 				IEnumerator top = co.stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch { co.done = true; throw; }
+				catch (Exception e) { co.done = true; Report(e); return; }
 				if (co.done) return;
 				if (!more)
 				{
@@ -391,7 +399,7 @@ namespace UnityEngine
 			{
 				if (!Alive(b)) continue;
 				foreach (Coroutine co in b.coroutines.ToArray())
-					if (!co.done && co.waitingFor != null && Ready(co)) Step(co);
+					if (!co.done && co.waitingFor != null && co.steppedAt < Time.realtimeSinceStartup && Ready(co)) Step(co);
 				b.coroutines.RemoveAll(co => co.done);
 			}
 			EndOfFrame();

@@ -217,7 +217,7 @@ namespace UnityEngine
 				foreach (AnimatorClipEvent e in state.events)
 				{
 					float at = cycle * length + e.time;
-					if (at > from && at <= to + 1e-5f && current == state) gameObject.SendMessage(e.function, null, SendMessageOptions.DontRequireReceiver);
+					if (at > from + 1e-5f && at <= to + 1e-5f && current == state) gameObject.SendMessage(e.function, null, SendMessageOptions.DontRequireReceiver);
 				}
 		}
 
