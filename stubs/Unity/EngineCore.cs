@@ -247,6 +247,7 @@ namespace UnityEngine
 		// Forgets every object and timer; used before a fresh start of the player.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); invokes.Clear();
 			pendingScene = null; pendingAsync = null; quit = false; building = 0;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Resources.cache.Clear();

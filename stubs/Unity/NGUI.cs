@@ -136,20 +136,14 @@ public class UIEventListener : MonoBehaviour
 /// <summary>
 /// The click dispatcher on a camera: a press and a release of the left button on the same collider
 /// (the nearest under the pointer) send OnClick to that collider's object, which also reaches its
-/// UIEventListener. With several UICameras only one (the first to run, while it lives and is
-/// enabled) dispatches, so a click is sent once.
+/// UIEventListener.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
-    static UICamera dispatcher;
-
     Collider pressed;
 
     void Update()
     {
-        if (dispatcher == null || !dispatcher.enabled) dispatcher = this;
-        if (dispatcher != this) return;
-
         if (Input.GetMouseButtonDown(0))
             pressed = HitUnderPointer();
 

@@ -8,8 +8,9 @@ using Xunit;
 // Starts the player from Scene_Splash on a prefs file of its own, as the program itself starts.
 public static class GameRun
 {
-	public static void Launch(string prefs = "")
+	public static void Launch(string prefs = "", string host = null)
 	{
+		Environment.SetEnvironmentVariable("WWW_HOST", host ?? "127.0.0.1:" + FreePort());
 		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		File.WriteAllText(file, prefs.Replace("; ", "\n").Replace("=", "\t") + (prefs == "" ? "" : "\n"));
 		Environment.SetEnvironmentVariable("PLAYERPREFS", file);
@@ -21,6 +22,35 @@ public static class GameRun
 	{
 		Launch("initGame=1; Setting_Music=1; Setting_Audio=1; openCourse=0; hightScore=0; initUser=1; userName=" + name);
 		Player.Wait(12);
+	}
+
+	// The leaderboard server stand-in on a free local port.
+	public static RankServer StartServer()
+	{
+		RankServer server = new RankServer("127.0.0.1:" + FreePort());
+		server.Start();
+		return server;
+	}
+
+	static int FreePort()
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
+
+	// What the active object NAME shows, or null.
+	public static string Shown(string name)
+	{
+		string[] path = name.Split(new[] { '/' }, 2);
+		GameObject go = GameObject.Find(path[0]);
+		if (go != null && path.Length > 1) go = go.transform.FindChild(path[1]) == null ? null : go.transform.FindChild(path[1]).gameObject;
+		if (go == null) return null;
+		foreach (IScreenShow c in go.GetComponentsInChildren<IScreenShow>())
+			if (((Component)c).gameObject == go && c.ScreenText != null) return c.ScreenText;
+		return null;
 	}
 
 	public static string Output() { lock (Engine.output) return Engine.output.ToString(); }
