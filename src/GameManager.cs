@@ -641,6 +641,7 @@ public class GameManager : MonoBehaviour
 			if (Input.GetMouseButtonDown (0)) {
                 Ray ray = viewCamera.ScreenPointToRay(Input.mousePosition);
                 RaycastHit hitInfo;
+                phaseObject = null;
                 foreach (GameObject tMonster in this.monsters)
                 {
                     if (tMonster != null && tMonster.activeSelf)

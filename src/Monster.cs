@@ -119,6 +119,7 @@ public class Monster : MonoBehaviour {
 	void Awake(){
 
 		//怪物类型
+		setCrowd();
 		setMonsterComponent();
 
 		//计算比例
