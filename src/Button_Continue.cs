@@ -6,6 +6,7 @@ public class Button_Continue : MonoBehaviour {
 	/// </summary>
 	private void OnClick () {
 		UIManager.instance.closeAll ();
+		GamePause.setGamePause (false);
 		AudioManager.instance.playAudio (AudioName.Audio_Button_Click, false);
 	}
 }
