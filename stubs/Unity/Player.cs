@@ -66,7 +66,16 @@ namespace UnityEngine
 			Camera cam = Camera.main;
 			if (go == null || cam == null) { Engine.Print("no active object " + name); return null; }
 			BoxCollider box = go.GetComponent<BoxCollider>();
-			return cam.WorldToScreenPoint(box != null ? go.transform.TransformPoint(box.center) : go.transform.position);
+			if (box == null) return cam.WorldToScreenPoint(go.transform.position);
+			// As a user taps what shows: the box centre, or else the first point where no other box covers it.
+			for (int i = 0; i < 25; i++)
+			{
+				Vector3 local = box.center + Vector3.Scale(box.size, new Vector3((i % 5 + 2) % 5 * 0.2f - 0.4f, (i / 5 + 2) % 5 * 0.2f - 0.4f, 0));
+				Vector3 p = cam.WorldToScreenPoint(go.transform.TransformPoint(local));
+				RaycastHit hit;
+				if (Physics.Raycast(cam.ScreenPointToRay(p), out hit, float.PositiveInfinity) && hit.collider == box) return p;
+			}
+			return cam.WorldToScreenPoint(go.transform.TransformPoint(box.center));
 		}
 
 		public static void Tap(string name)

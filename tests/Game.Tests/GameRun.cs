@@ -17,11 +17,45 @@ public static class GameRun
 		Player.Start();
 	}
 
-	// A returning player who has a name and has seen the tutorial, on the start screen.
-	public static void ToStartScreen(string name = "Tester")
+	public const string Returning = "initGame=1; Setting_Music=1; Setting_Audio=1; openCourse=0; hightScore=0; initUser=1; userName=Tester";
+	public const string SeenTutorial = "; firstGame=1; firstUnknownMonster=1; firstNeglect=1; firstPatience=1; firstMonster_1=1; firstMonster_2=1; firstMonster_3=1; firstMonster_4=1; firstMonster_5=1; firstMonster_6=1; firstMonster_7=1; firstMonster_8=1; firstMonster_9=1; firstMonster_10=1";
+
+	// A returning player who has a name, on the start screen.
+	public static void ToStartScreen(string prefs = Returning, string host = null)
 	{
-		Launch("initGame=1; Setting_Music=1; Setting_Audio=1; openCourse=0; hightScore=0; initUser=1; userName=" + name);
+		Launch(prefs, host);
 		Player.Wait(12);
+	}
+
+	// A returning player who has seen the tutorial, in a run past its countdown.
+	public static void StartRun(string prefs = Returning + SeenTutorial, string host = null)
+	{
+		ToStartScreen(prefs, host);
+		Player.Tap("Button_Start");
+		Player.Wait(6);
+	}
+
+	// The first visitor of that kind that can be handled, waiting for one up to the given seconds.
+	public static Monster Visitor(MonsterType type, float seconds = 30)
+	{
+		for (float waited = 0; waited <= seconds; waited += 0.2f)
+		{
+			foreach (Monster m in GameObject.Find("MonsterManager").GetComponentsInChildren<Monster>())
+				if (m.isClick && m.monsterType == type) return m;
+			Player.Wait(0.2f);
+		}
+		return null;
+	}
+
+	// Runs frames until the named object is active, up to the given seconds.
+	public static GameObject WaitFor(string name, float seconds)
+	{
+		for (float waited = 0; waited <= seconds; waited += 0.2f)
+		{
+			if (GameObject.Find(name) != null) return GameObject.Find(name);
+			Player.Wait(0.2f);
+		}
+		return null;
 	}
 
 	// The leaderboard server stand-in on a free local port.
