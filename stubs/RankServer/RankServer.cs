@@ -10,7 +10,7 @@ using System.Text.Json;
 /// </summary>
 public sealed class RankServer
 {
-    sealed class Entry { public string Name = ""; public int Score; public string Data = ""; public long Seq; }
+    public sealed class Entry { public string Name = ""; public int Score; public string Data = ""; public long Seq; }
 
     static readonly JsonSerializerOptions Json = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -19,6 +19,8 @@ public sealed class RankServer
     readonly object gate = new();
     long seq;
 
+    /// <summary>Each uid's best entry.</summary>
+    public IReadOnlyDictionary<string, Entry> Ranks => ranks;
     /// <summary>Play-log lines received, in arrival order.</summary>
     public List<string> Logs { get; } = new();
     public string Address { get; }
