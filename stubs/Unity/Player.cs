@@ -66,7 +66,9 @@ namespace UnityEngine
 			Camera cam = Camera.main;
 			if (go == null || cam == null) { Engine.Print("no active object " + name); return null; }
 			BoxCollider box = go.GetComponent<BoxCollider>();
-			if (box == null) return cam.WorldToScreenPoint(go.transform.position);
+			Vector3 at = cam.WorldToScreenPoint(go.transform.position);
+			if (at.x < 0 || at.y < 0 || at.x > UnityEngine.Screen.width || at.y > UnityEngine.Screen.height) { Engine.Print(name + " is off screen"); return null; }
+			if (box == null) return at;
 			// As a user taps what shows: the box centre, or else the first point where no other box covers it.
 			for (int i = 0; i < 25; i++)
 			{

@@ -35,18 +35,6 @@ public static class GameRun
 		Player.Wait(6);
 	}
 
-	// The first visitor of that kind that can be handled, waiting for one up to the given seconds.
-	public static Monster Visitor(MonsterType type, float seconds = 30)
-	{
-		for (float waited = 0; waited <= seconds; waited += 0.2f)
-		{
-			foreach (Monster m in GameObject.Find("MonsterManager").GetComponentsInChildren<Monster>())
-				if (m.isClick && m.monsterType == type) return m;
-			Player.Wait(0.2f);
-		}
-		return null;
-	}
-
 	// Runs frames until the named object is active, up to the given seconds.
 	public static GameObject WaitFor(string name, float seconds)
 	{
