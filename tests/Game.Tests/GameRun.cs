@@ -54,6 +54,12 @@ public static class GameRun
 		return server;
 	}
 
+	public static string Post(RankServer server, string path, string form)
+	{
+		return new System.Net.Http.HttpClient().PostAsync("http://" + server.Address + path, new System.Net.Http.StringContent(form,
+			System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
+	}
+
 	static int FreePort()
 	{
 		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 // Job 12: the leaderboard: score and title sent at each game over, the ranking panel, sign-in, failure.
 public class RankJobTests
 {
-	static string Post(RankServer server, string path, string form)
-	{
-		return new HttpClient().PostAsync("http://" + server.Address + path, new StringContent(form,
-			System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
-	}
-
 	// The panel's rows top to bottom, then its own row if shown, each "index name score".
 	static string Rows()
 	{
@@ -44,8 +37,8 @@ public class RankJobTests
 		try
 		{
 			string uid = SystemInfo.deviceUniqueIdentifier;
-			Post(server, "/rank/push", "uid=other-b&name=Beta&score=300&data=x");
-			Post(server, "/rank/push", "uid=other-a&name=Alpha&score=500&data=x");
+			GameRun.Post(server, "/rank/push", "uid=other-b&name=Beta&score=300&data=x");
+			GameRun.Post(server, "/rank/push", "uid=other-a&name=Alpha&score=500&data=x");
 			GameRun.ToStartScreen(GameRun.Returning + GameRun.SeenTutorial, server.Address);
 			Player.Tap("Button_Rank");
 			Player.Wait(1);
@@ -59,7 +52,7 @@ public class RankJobTests
 			Assert.NotNull(GameRun.WaitFor("UI_BuZuoWei(Clone)", 120));
 			Player.Wait(4);
 			string title = GameRun.Shown("UI_BuZuoWei(Clone)/Child/Context/Label_Title"), score = GameRun.Shown("UI_BuZuoWei(Clone)/Child/Context/Label_Score");
-			Assert.Contains("\"userName\":\"Tester\",\"userScore\":" + score + "}", Post(server, "/rank/range", "uid=" + uid + "&count=5"));
+			Assert.Contains("\"userName\":\"Tester\",\"userScore\":" + score + "}", GameRun.Post(server, "/rank/range", "uid=" + uid + "&count=5"));
 			Assert.Equal(title, server.Ranks[uid].Data);
 
 			Player.Tap("Button_Rank_Open");

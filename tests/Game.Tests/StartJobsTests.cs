@@ -1,5 +1,4 @@
 using System.IO;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
@@ -47,8 +46,7 @@ public class StartJobsTests
 			Assert.True(DataManager.getInitUser());
 			Assert.Equal(WWW.EscapeURL(name), DataManager.getUserName());
 			Assert.Equal(name, GameRun.Shown("User_Welcome_Prefab(Clone)/Label_Name"));
-			string ranks = new HttpClient().PostAsync("http://" + server.Address + "/rank/range",
-				new StringContent("uid=" + SystemInfo.deviceUniqueIdentifier + "&count=5", System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
+			string ranks = GameRun.Post(server, "/rank/range", "uid=" + SystemInfo.deviceUniqueIdentifier + "&count=5");
 			Assert.Contains("\"userName\":\"" + name + "\",\"userScore\":0", ranks);
 
 			Player.Tap("Button_User_Shift");
