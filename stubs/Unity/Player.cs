@@ -80,28 +80,21 @@ namespace UnityEngine
 			return cam.WorldToScreenPoint(go.transform.TransformPoint(box.center));
 		}
 
-		public static void Tap(string name)
-		{
-			Vector3? p = PointOf(name);
-			if (p == null) return;
-			Input.mousePosition = p.Value;
-			Input.down = Input.held = true;
-			Frames(1);
-			Input.held = false;
-			Input.up = true;
-			Frames(1);
-		}
+		public static void Tap(string name) { Press(name, 0); }
 
-		public static void Swipe(string name)
+		// Swipe: press on the object, drag 300 pixels up over five frames, release.
+		public static void Swipe(string name) { Press(name, 5); }
+
+		static void Press(string name, int dragFrames)
 		{
 			Vector3? p = PointOf(name);
 			if (p == null) return;
 			Input.mousePosition = p.Value;
 			Input.down = Input.held = true;
 			Frames(1);
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < dragFrames; i++)
 			{
-				Input.mousePosition += new Vector3(0, 60, 0);
+				Input.mousePosition += new Vector3(0, 300 / dragFrames, 0);
 				Frames(1);
 			}
 			Input.held = false;
