@@ -219,6 +219,6 @@ public class iScale : iTweener
             return;
         }
         float e = Evaluate(elapsed / duration);
-        transform.localScale = new Vector3(from.x + (to.x - from.x) * e, from.y + (to.y - from.y) * e, from.z + (to.z - from.z) * e);
+        transform.localScale = Vector3.Lerp(from, to, e);
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the iTween tween library, written from the calls in src/ (MoveTo, ScaleTo, ValueTo, Hash).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,9 +14,6 @@ public class iTween : MonoBehaviour
     public enum LoopType { none, loop, pingPong }
 
     enum Kind { Move, Scale, Value }
-
-    // Live tweens, so a new tween can find the one it replaces.
-    static readonly List<iTween> running = new List<iTween>();
 
     Kind kind;
     Hashtable args;
@@ -54,13 +50,11 @@ public class iTween : MonoBehaviour
 
         if (kind != Kind.Value)
         {
-            running.RemoveAll(t => t == null || t.done);
-            foreach (iTween old in running.ToArray())
+            foreach (iTween old in target.GetComponentsInChildren<iTween>(true))
             {
-                if (old.kind == kind && old.gameObject == target)
+                if (old.kind == kind && old.gameObject == target && !old.done)
                 {
                     old.done = true;
-                    running.Remove(old);
                     Destroy(old);
                 }
             }
@@ -81,7 +75,6 @@ public class iTween : MonoBehaviour
                 tween.endValue = Convert.ToSingle(table["to"]);
                 break;
         }
-        running.Add(tween);
     }
 
     static T ParseEnum<T>(object value) where T : struct
@@ -123,7 +116,6 @@ public class iTween : MonoBehaviour
     void Finish()
     {
         done = true;
-        running.Remove(this);
         Apply(1f, true);
         if (args.ContainsKey("oncomplete"))
         {
@@ -139,10 +131,10 @@ public class iTween : MonoBehaviour
         switch (kind)
         {
             case Kind.Move:
-                transform.position = atEnd ? endVector : Mix(startVector, endVector, t);
+                transform.position = atEnd ? endVector : startVector + (endVector - startVector) * t;
                 break;
             case Kind.Scale:
-                transform.localScale = atEnd ? endVector : Mix(startVector, endVector, t);
+                transform.localScale = atEnd ? endVector : startVector + (endVector - startVector) * t;
                 break;
         }
         if (args.ContainsKey("onupdate"))
@@ -165,11 +157,6 @@ public class iTween : MonoBehaviour
         if (to == null || string.IsNullOrEmpty(method)) return;
         if (hasArg) to.SendMessage(method, arg);
         else to.SendMessage(method);
-    }
-
-    static Vector3 Mix(Vector3 a, Vector3 b, float t)
-    {
-        return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
     }
 
     // Penner's easing curves as fractions: 0 at t = 0, 1 at t = 1.
