@@ -119,7 +119,6 @@ public class Monster : MonoBehaviour {
 	void Awake(){
 
 		//怪物类型
-		setCrowd();
 		setMonsterComponent();
 
 		//计算比例

@@ -89,7 +89,7 @@ public class PlayJobsTests
 		Player.Tap(bribe.name);
 		Assert.NotNull(GameRun.WaitFor("UI_ShuangGui(Clone)", 3));
 		Player.Wait(3.5f);
-		string[] tips = { null, "您收了富婆的贿赂!", null, "您收了地产商的房产!", null, "美女诱惑了您!", null, "您收了艺术家的字画!" };
+		string[] tips = { null, "您收了富婆的贿赂!", null, "您收了地产商的房产!", null, "美女诱惑了您!", null, "您收了艺术家的字画!", null, null, "您收了外宾的宝石!" };
 		Assert.Equal(tips[bribe.monsterIndex], GameRun.Shown("UI_ShuangGui(Clone)/Child/Context/Label_Tips"));
 	}
 
