@@ -69,15 +69,23 @@ namespace UnityEngine
 			Vector3 at = cam.WorldToScreenPoint(go.transform.position);
 			if (at.x < 0 || at.y < 0 || at.x > UnityEngine.Screen.width || at.y > UnityEngine.Screen.height) { Engine.Print(name + " is off screen"); return null; }
 			if (box == null) return at;
-			// As a user taps what shows: the box centre, or else the first point where no other box covers it.
-			for (int i = 0; i < 25; i++)
+			// As a user taps what shows: a point where no other box lies nearer than 0.01 beyond this enabled one (the game
+			// takes every visitor so met, the last one winning), else one where this box is the nearest, else the centre.
+			Vector3? front = null;
+			for (int i = 0; i < 81 && box.enabled; i++)
 			{
-				Vector3 local = box.center + Vector3.Scale(box.size, new Vector3((i % 5 + 2) % 5 * 0.2f - 0.4f, (i / 5 + 2) % 5 * 0.2f - 0.4f, 0));
+				Vector3 local = box.center + Vector3.Scale(box.size, new Vector3((i % 9 + 4) % 9 * 0.1f - 0.4f, (i / 9 + 4) % 9 * 0.1f - 0.4f, 0));
 				Vector3 p = cam.WorldToScreenPoint(go.transform.TransformPoint(local));
-				RaycastHit hit;
-				if (Physics.Raycast(cam.ScreenPointToRay(p), out hit, float.PositiveInfinity) && hit.collider == box) return p;
+				Ray ray = cam.ScreenPointToRay(p);
+				RaycastHit hit, other;
+				if (!box.Raycast(ray, out hit, float.PositiveInfinity)) continue;
+				box.enabled = false;
+				bool any = Physics.Raycast(ray, out other, float.PositiveInfinity);
+				box.enabled = true;
+				if (!any || other.distance >= hit.distance + 0.01f) return p;
+				if (front == null && other.distance >= hit.distance) front = p;
 			}
-			return cam.WorldToScreenPoint(go.transform.TransformPoint(box.center));
+			return front ?? cam.WorldToScreenPoint(go.transform.TransformPoint(box.center));
 		}
 
 		public static void Tap(string name) { Press(name, 0); }
@@ -109,7 +117,7 @@ namespace UnityEngine
 			Frames(1);
 		}
 
-		// The renderer stand-in: each active object that shows something, with its path.
+		// The renderer stand-in: each active object that shows something, or else has an enabled collider (a button), with its path.
 		public static string Screen()
 		{
 			StringBuilder sb = new StringBuilder("screen:");
@@ -121,12 +129,16 @@ namespace UnityEngine
 		static void Show(GameObject go, string path, StringBuilder sb)
 		{
 			if (!go.activeSelf || go.destroyed) return;
+			bool shows = false;
 			foreach (Component c in go.components)
 			{
 				IScreenShow shown = c as IScreenShow;
 				string text = shown == null ? null : shown.ScreenText;
 				if (text != null) sb.Append("\n  ").Append(path).Append(": ").Append(text);
+				shows |= text != null;
 			}
+			Collider col = go.GetComponent<Collider>();
+			if (!shows && col != null && col.enabled) sb.Append("\n  ").Append(path).Append(": button");
 			foreach (Transform child in go.transform.children.ToArray()) Show(child.gameObject, path + "/" + child.name, sb);
 		}
 	}
