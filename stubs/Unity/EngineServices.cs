@@ -464,10 +464,7 @@ namespace UnityEngine
 	{
 		public AndroidJavaClass(string className) : base(className) { }
 	}
-}
 
-namespace UnityEngine
-{
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }

@@ -74,7 +74,11 @@ public static class GameRun
 	{
 		string[] path = name.Split(new[] { '/' }, 2);
 		GameObject go = GameObject.Find(path[0]);
-		if (go != null && path.Length > 1) go = go.transform.FindChild(path[1]) == null ? null : go.transform.FindChild(path[1]).gameObject;
+		if (go != null && path.Length > 1)
+		{
+			Transform child = go.transform.FindChild(path[1]);
+			go = child == null ? null : child.gameObject;
+		}
 		if (go == null) return null;
 		foreach (IScreenShow c in go.GetComponentsInChildren<IScreenShow>())
 			if (((Component)c).gameObject == go && c.ScreenText != null) return c.ScreenText;
@@ -82,5 +86,4 @@ public static class GameRun
 	}
 
 	public static string Output() { lock (Engine.output) return Engine.output.ToString(); }
-	public static string Screen() { return Player.Screen(); }
 }
