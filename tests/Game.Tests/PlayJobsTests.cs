@@ -45,10 +45,12 @@ public class PlayJobsTests
 		Player.Wait(2.1f);
 	}
 
-	static void TapProp(string prop, string state, int points)
+	static float Seconds(string prop) { AnimatorStateInfo info = GameObject.Find(prop).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0); return info.normalizedTime * info.length; }
+
+	static void TapProp(string prop, string state, int points, bool lasts = false)
 	{
-		// A state already showing may end while points settle: then it is awaited afresh.
-		for (int tries = 0; tries < 3 && (tries == 0 || GameRun.Shown(prop) != state); tries++) PlayThenSettle(() => GameRun.Shown(prop) == state);
+		// A state already showing may end while points settle, a ring or steam (3 s) that began before them too: then it is awaited afresh.
+		for (int tries = 0; tries < 3 && (tries == 0 || GameRun.Shown(prop) != state || lasts && Seconds(prop) > 2.5f); tries++) PlayThenSettle(() => GameRun.Shown(prop) == state);
 		int before = Score();
 		Player.Tap(prop);
 		Assert.Equal("+" + points, GameRun.Shown("AddScore_Prefab(Clone)/Text"));
@@ -150,12 +152,12 @@ public class PlayJobsTests
 	public void DeskPropsPayThroughTheFlyingScore()
 	{
 		GameRun.StartRun();
-		TapProp("Phone", "anim Phone", 500);
+		TapProp("Phone", "anim Phone", 500, true);
 		Assert.True(Until(() => Score() >= 4500, 120, true)); // 科长: the light, paper and cup come onto the desk
 		TapProp("Light", "anim Light_OFF", 100);
 		Assert.Equal("anim Light_ON", GameRun.Shown("Light"));
 		TapProp("Paper", "anim None", 100);
-		TapProp("Cup", "anim Cup_Steam", 100);
+		TapProp("Cup", "anim Cup_Steam", 100, true);
 	}
 
 	[Fact]
