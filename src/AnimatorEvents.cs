@@ -6,17 +6,18 @@ public class AnimatorEvents : MonoBehaviour {
 
 	private AnimatorStateInfo animatorStateInfo;
 	private Animator animator;
-	private int startMethodCallCount = 0;
-	private int processMethodCallCount = 0;
-	private int endMethodCallCount = 0;
+	// One count per event, in the order of animatorEvents.
+	private int[] startMethodCallCount;
+	private int[] processMethodCallCount;
+	private int[] endMethodCallCount;
 	private Hashtable dataTable;
-	
-	private string previousTag = "NULL";
-	private string currentTag = "NULL";
 	
 	private void Awake(){
 		animator = GetComponent<Animator>();
 		dataTable = new Hashtable();
+		startMethodCallCount = new int[animatorEvents.Length];
+		processMethodCallCount = new int[animatorEvents.Length];
+		endMethodCallCount = new int[animatorEvents.Length];
 	}
 	
 	private void Update(){
@@ -36,6 +37,10 @@ public class AnimatorEvents : MonoBehaviour {
 				if (animatorStateInfo.normalizedTime >= animEvent.endTime){
 					FireMethod(animEvent, AnimatorStep.End);
 				}
+			} else {
+				// Out of its state, an event's counts start again, so the next play sends anew.
+				int index = System.Array.IndexOf(animatorEvents, animEvent);
+				startMethodCallCount[index] = processMethodCallCount[index] = endMethodCallCount[index] = 0;
 			}
 			
 		}
@@ -43,20 +48,12 @@ public class AnimatorEvents : MonoBehaviour {
 	
 	private void FireMethod(AnimatorEvent animEvent, AnimatorStep animatorStep){
 		
-		currentTag = animEvent.animationTag;
-		// The three counters are shared by every event and reset only when the tag differs from
-		// the last fired one.
-		if (!previousTag.Equals(currentTag)){
-			startMethodCallCount = 0;
-			processMethodCallCount = 0;
-			endMethodCallCount = 0;
-			previousTag = currentTag;
-		}
+		int index = System.Array.IndexOf(animatorEvents, animEvent);
 		
 		if (animatorStep == AnimatorStep.Start){
 			// A methodCallCount of -1 means no limit; 0 never fires.
-			if (startMethodCallCount < animEvent.methodCallCount || animEvent.methodCallCount == -1){
-				startMethodCallCount++;
+			if (startMethodCallCount[index] < animEvent.methodCallCount || animEvent.methodCallCount == -1){
+				startMethodCallCount[index]++;
 				// The one Hashtable is cleared and refilled for every send; receivers read the tag
 				// under the key "aminatorTag".
 				dataTable.Clear();
@@ -65,16 +62,16 @@ public class AnimatorEvents : MonoBehaviour {
 				animEvent.messageTarget.SendMessage(animEvent.methodCall, dataTable);
 			}
 		} else if (animatorStep == AnimatorStep.Process){
-			if (processMethodCallCount < animEvent.methodCallCount || animEvent.methodCallCount == -1){
-				processMethodCallCount++;
+			if (processMethodCallCount[index] < animEvent.methodCallCount || animEvent.methodCallCount == -1){
+				processMethodCallCount[index]++;
 				dataTable.Clear();
 				dataTable.Add("animatorState", animatorStep.ToString());
 				dataTable.Add("aminatorTag", animEvent.animationTag);
 				animEvent.messageTarget.SendMessage(animEvent.methodCall, dataTable);
 			}
 		} else if (animatorStep == AnimatorStep.End){
-			if (endMethodCallCount < animEvent.methodCallCount || animEvent.methodCallCount == -1){
-				endMethodCallCount++;
+			if (endMethodCallCount[index] < animEvent.methodCallCount || animEvent.methodCallCount == -1){
+				endMethodCallCount[index]++;
 				dataTable.Clear();
 				dataTable.Add("animatorState", animatorStep.ToString());
 				dataTable.Add("aminatorTag", animEvent.animationTag);
