@@ -32,26 +32,21 @@ public class Button_Start : MonoBehaviour {
 				if (Input.GetMouseButtonUp (0)) {
 					Ray _ray = mainCamera.ScreenPointToRay (Input.mousePosition);
 					RaycastHit hit;
-					// Unlike the other buttons, a release on the button leaves isPress set and the
-					// Press pose showing.
 					if (collider.Raycast (_ray, out hit, 100000000.0f)) {
 						if (isPress) {
 							gameObject.SendMessage ("OnClick");//播放动画段 开始游戏
 						}
 					} else {
 						currentAnimator.Play ("Stay");
-						isPress = false;
 					}
+					// Any release clears the press, so a drag off and back on does not click.
+					isPress = false;
 				}
 			}
 		}
 	}
 
-	/// <summary>
-	/// Calls the start animation twice in a row.
-	/// </summary>
 	private void OnClick () {
-		StartSceneManager.instance.playAnimatorByStart ();
 		StartSceneManager.instance.playAnimatorByStart ();
 	}
 
