@@ -84,7 +84,7 @@ public class RankManager : MonoBehaviour
 		UILabel rankLabelScore = null;
 
 		//如果没有result 
-		if (tJsonData ["result"] == null) 
+		if (!tJsonData.ContainsKey ("result") || tJsonData ["result"] == null) 
 		{
 			// A missing "result" also returns early, leaving the grid unrepositioned and the
 			// listener attached.
@@ -95,7 +95,7 @@ public class RankManager : MonoBehaviour
 		if (tJsonData ["result"].ToString ().Equals ("0"))
 		{
 			//如果没有获取到数据
-			if(tJsonData["rankData"] == null)
+			if(!tJsonData.ContainsKey("rankData") || tJsonData["rankData"] == null)
 			{
 				return;
 			}
@@ -152,7 +152,7 @@ public class RankManager : MonoBehaviour
 			}
 			
 			//如果获取到自己的数据
-			if(tJsonData["selfData"] != null)
+			if(tJsonData.ContainsKey("selfData") && tJsonData["selfData"] != null)
 			{
 				//显示自己的数据
 				ranlSelf.SetActive ( true);

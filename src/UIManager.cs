@@ -63,6 +63,11 @@ public class UIManager : MonoBehaviour
 
 		private int tempMonsterComponentId;
 
+		private bool tempHightScore;
+
+		// Set while closeRank brings a game-over screen back.
+		private bool isReplay;
+
 		public GameObject uiEscape;
 
 		private PNHttp pnHttp;
@@ -215,8 +220,10 @@ public class UIManager : MonoBehaviour
 		{
 
 				// The rank submit runs before the escape check, so it also runs while the escape
-				// panel is open and again each time closeRank replays gameOver.
-				pnHttp.sumbmitRank (score,title); 
+				// panel is open; a replay by closeRank does not send it again.
+				if (!isReplay) {
+						pnHttp.sumbmitRank (score,title); 
+				}
 
 
 				if (uiEscape != null) {
@@ -240,14 +247,14 @@ public class UIManager : MonoBehaviour
 		
 		
 
-				bool isHightScore = false;
-				// Stored at once, so when the screen is replayed an equal score is no longer shown
-				// as a high score.
+				// Stored at once; a replayed screen shows the badge it showed the first time.
+				bool isHightScore = isReplay && tempHightScore;
 				if (score > DataManager.getHightScore ()) {
 						isHightScore = true;
 			
 						DataManager.setHightScore (score);
 				}
+				tempHightScore = isHightScore;
 		
 				switch (finishType) {
 				case FinishType.FinishType_BuZuoWei:
@@ -493,8 +500,8 @@ public class UIManager : MonoBehaviour
 
 				disableAll ();
 		
-				// Game-over origins show the saved screen again and set the pause flag; the line
-				// after clears it again.
+				// Game-over origins show the saved screen again, paused; only the others unpause.
+				isReplay = true;
 				switch (openOrigin) {
 				case OpenOrigin.None:
 			
@@ -512,10 +519,13 @@ public class UIManager : MonoBehaviour
 						gameOver (tempTitle, tempScore, tempYear, tempMonth, tempFinishType, tempMonsterIndex, tempMonsterComponentId);
 						break;
 				}
+				isReplay = false;
 
-				GamePause.setGamePause (false);
+				if (openOrigin == OpenOrigin.None) {
+						GamePause.setGamePause (false);
 		
-				isEnable = false;
+						isEnable = false;
+				}
 		}
 	
 		/// <summary>
@@ -640,8 +650,7 @@ public class UIManager : MonoBehaviour
 						// The world position at the anchor is captured first, then the banner is
 						// moved 400 left, so initUser can slide it back in.
 						Vector3 tempPosition = uiUser.transform.position;
-						// y and z come from this manager's transform, not from the banner's.
-						uiUser.transform.localPosition = new Vector3(-400f, transform.localPosition.y, transform.localPosition.z);
+						uiUser.transform.localPosition = new Vector3(-400f, uiUser.transform.localPosition.y, uiUser.transform.localPosition.z);
 
 						uiUser.GetComponent<UserManager> ().initUser (tempPosition);
 						uiUser.GetComponent<UserManager> ().userWelcome ();

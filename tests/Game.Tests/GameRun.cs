@@ -60,7 +60,7 @@ public static class GameRun
 			System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
 	}
 
-	static int FreePort()
+	public static int FreePort()
 	{
 		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		probe.Start();

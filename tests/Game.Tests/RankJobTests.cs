@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -64,9 +67,30 @@ public class RankJobTests
 			Player.Wait(4);
 			Assert.Null(GameObject.Find("UI_Rank(Clone)"));
 			Assert.Equal(title, GameRun.Shown("UI_BuZuoWei(Clone)/Child/Context/Label_Title"));
+			Assert.True(GamePause.getGamePause()); // the run stays stopped behind its game over
 			Assert.DoesNotContain("exception:", GameRun.Output());
 		}
 		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void AReplyWithoutTheOwnRowListsTheRowsAlone()
+	{
+		string address = "127.0.0.1:" + GameRun.FreePort();
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://" + address + "/");
+		server.Start();
+		byte[] reply = Encoding.UTF8.GetBytes("{\"result\":0,\"rankData\":[{\"userIndex\":1,\"userName\":\"Alpha\",\"userScore\":500},{\"userIndex\":2,\"userName\":\"Beta\",\"userScore\":300}]}");
+		new Thread(() => { try { while (true) { HttpListenerContext ctx = server.GetContext(); ctx.Response.OutputStream.Write(reply); ctx.Response.Close(); } } catch { } }) { IsBackground = true }.Start();
+		try
+		{
+			GameRun.ToStartScreen(GameRun.Returning + GameRun.SeenTutorial, address);
+			Player.Tap("Button_Rank");
+			Player.Wait(1);
+			Assert.Equal("1 Alpha 500 | 2 Beta 300", Rows());
+			Assert.DoesNotContain("exception:", GameRun.Output());
+		}
+		finally { server.Close(); }
 	}
 
 	[Fact]
