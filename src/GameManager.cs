@@ -238,7 +238,7 @@ public class GameManager : MonoBehaviour
 		this.patienceTimeIndex = 0;
 		// Total game months (maxYear*12 = 360) are split evenly across the patience stages. For
 		// example, 4 stages gives 90 ticks per stage. Length must be non-zero.
-		this.patienceTimeSection = maxYear * 12 / this.patienceTimeProperty.Length;
+		this.patienceTimeSection = maxYear * 12 / this.randomPatienceTimeProperty.Length;
 		this.currentNeglect = 0;
 		this.upColor = (int)AttitudeType.NothingType;
 		this.handleCount = 0;
@@ -361,9 +361,8 @@ public class GameManager : MonoBehaviour
 			// advance every tick regardless.
 			if (isEnd == false && GamePause.getGamePause () == false) {
                 currentMonth++;
-				// Months run 0..maxMonth (13 values) before the year rolls over, since reset is to
-				// 0 and the check is strictly greater.
-				if (currentMonth > maxMonth) {
+				// Months run 0..maxMonth-1 (12 values) before the year rolls over.
+				if (currentMonth >= maxMonth) {
 					currentMonth = 0;
 					currentYear++;
 					// The run ends the moment year reaches maxYear (30). The final UI update sits
@@ -763,9 +762,10 @@ public class GameManager : MonoBehaviour
 	public void addNeglect ()
 	{
 		this.currentNeglect++;
-		// Third neglect (maxNeglect 3) ends the run. The count and UI are still updated afterwards
-		// so the final value shows.
-		if (this.currentNeglect >= this.maxNeglect) {
+		// Third neglect (maxNeglect 3) ends the run, once: a visitor still walking off after the end
+		// starts no second game over. The count and UI are still updated afterwards so the final
+		// value shows.
+		if (isEnd == false && this.currentNeglect >= this.maxNeglect) {
 			isEnd = true;
 			gameOver (FinishType.FinishType_BuZuoWei, -1, 0);
 		}

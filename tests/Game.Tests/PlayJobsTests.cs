@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -99,8 +100,11 @@ public class PlayJobsTests
 	public void TheCalendarPaysItsTenAndTwentyYearBonusesAndRetiresAtThirty()
 	{
 		StartRun(0.03f); // a month a frame: no visitor runs out of patience before retirement
+		List<string> shown = new List<string>();
+		for (int frames = 0; Year() < 1 && frames < 600; frames++) { shown.Add(GameRun.Shown("Text_Time")); Player.Frames(1); }
+		Assert.Equal(12, shown.Where(t => t?.StartsWith("00年") == true).Distinct().Count()); // 00 to 11, then 01年00月
 		Assert.True(Until(() => Year() == 15, 30));
-		Assert.Matches("^15年(0\\d|1[0-2])月$", GameRun.Shown("Text_Time"));
+		Assert.Matches("^15年(0\\d|1[01])月$", GameRun.Shown("Text_Time"));
 		Assert.Equal(1000, Score());
 		Assert.True(Until(() => Year() == 25, 10));
 		Assert.Equal(3000, Score());
