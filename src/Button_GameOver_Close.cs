@@ -4,6 +4,7 @@ using System.Collections;
 public class Button_GameOver_Close : MonoBehaviour {
 	private Camera viewCamera;
 	private float scaleTime = 0.1f;
+	private bool isPress;
 	
 	/// <summary>
 	/// The camera is cached once; if the main camera changes later, the rays use the old one.
@@ -31,6 +32,7 @@ public class Button_GameOver_Close : MonoBehaviour {
 					//检测底层是否有碰撞体
 				}
 				else {
+					isPress = true;
 					StartCoroutine("startScale");
 					AudioManager.instance.playAudio (AudioName.Audio_Button_Click, false);
 				}
@@ -56,10 +58,13 @@ public class Button_GameOver_Close : MonoBehaviour {
 					//检测底层是否有碰撞体
 				}
 				else {
-					// Closes only if the release is also on the uncovered button.
-					UIManager.instance.closeGameOver();
+					// Closes only if the press and the release were both on the uncovered button.
+					if (isPress) {
+						UIManager.instance.closeGameOver();
+					}
 				}
 			}
+			isPress = false;
 		}
 	}
 

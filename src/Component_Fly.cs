@@ -42,7 +42,7 @@ public class Component_Fly : MonoBehaviour {
 
 	private void Update () {
 		// Spins every frame, even after movement stops.
-		componentChild.Rotate (new Vector3 (componentChild.eulerAngles.x, componentChild.eulerAngles.y, componentChild.eulerAngles.z + rotateIncrement));
+		componentChild.eulerAngles = new Vector3 (componentChild.eulerAngles.x, componentChild.eulerAngles.y, componentChild.eulerAngles.z + rotateIncrement);
 		if (isMove) {
 			// Fall speed grows exponentially; with rate 4 to 5 it more than doubles every fifth of
 			// a second.

@@ -190,9 +190,8 @@ public class CourseManager : MonoBehaviour
             bool isCourse = false;
             string monsterKey = "firstMonster_" + Monster_Index;
 
-            // Monster_Object is read through .gameObject, so a queued Transform that was destroyed
-            // before its turn will throw here.
-            if (!iPlayerPrefs.GetBool(monsterKey) && Monster_Object.gameObject != null)
+            // A queued monster destroyed before its turn is skipped.
+            if (!iPlayerPrefs.GetBool(monsterKey) && Monster_Object != null)
             {
                 iPlayerPrefs.SetBool(monsterKey, true);
                 isCourse = true;

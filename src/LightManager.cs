@@ -22,7 +22,7 @@ public class LightManager : MonoBehaviour {
 	{
 		// Stops any pending turn-off by name, then turns the light off right away.
 		StopCoroutine("delayOFF");
-		StartCoroutine(delayOFF(0f));
+		StartCoroutine("delayOFF", 0f);
 	}
 	
 	//when click or touch the LIght 
@@ -56,7 +56,7 @@ public class LightManager : MonoBehaviour {
 		// A light turns off again only after its ON animation ends, at a random time of 4 to 7 s.
 		if(tDataTable["animatorState"].Equals( AnimatorStep.End.ToString() )){
 			//random OFF
-			StartCoroutine(delayOFF(Random.Range(beginTime, endTime)));
+			StartCoroutine("delayOFF", Random.Range(beginTime, endTime));
 		}
 	}
 

@@ -488,7 +488,7 @@ public class Monster : MonoBehaviour {
 			if(handleType == HandleType.Handle_Slide){
 				
 				//旋转图片
-				monsterChild.Rotate(new Vector3(monsterChild.eulerAngles.x ,monsterChild.eulerAngles.y ,monsterChild.eulerAngles.z + rotateIncrement));
+				monsterChild.eulerAngles = new Vector3(monsterChild.eulerAngles.x ,monsterChild.eulerAngles.y ,monsterChild.eulerAngles.z + rotateIncrement);
 			}
 			
 			//移动到目标方向

@@ -20,13 +20,15 @@ public class NGUICreateAtlas : MonoBehaviour {
     //创建图集 规定图集的大小
     public static UIAtlas createAtlas(string[] textureNames,string texturePath,int atalsWidth,int atalsHeight) {
         // Statics persist across calls, so each call replaces the previous atlas and destroys its
-        // object.
+        // object, texture and material.
         if (!isInit) init();
 
         texture2Ds.Clear();
         uiSpriteDatas.Clear();
         if (uiAtlas != null) {
             Destroy(uiAtlas.gameObject);
+            Destroy(uiTextureAtals);
+            Destroy(uiMaterial);
         }
         //通过资源名称获取图片资源
         foreach (var name in textureNames) {
