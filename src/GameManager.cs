@@ -18,7 +18,7 @@ public class GameManager : MonoBehaviour
 	private bool isEnd;				// 是否死亡
 
 	private GameObject monsterObject;			// 预制体
-	private GameObject phaseObject;					// 点击的怪物
+	private GameObject clickObject;					// 点击的怪物
 
 	private Vector3 targetPosition = Vector3.zero;
 	private Camera viewCamera;
@@ -640,7 +640,7 @@ public class GameManager : MonoBehaviour
 			if (Input.GetMouseButtonDown (0)) {
                 Ray ray = viewCamera.ScreenPointToRay(Input.mousePosition);
                 RaycastHit hitInfo;
-                phaseObject = null;
+                clickObject = null;
                 foreach (GameObject tMonster in this.monsters)
                 {
                     if (tMonster != null && tMonster.activeSelf)
@@ -652,11 +652,11 @@ public class GameManager : MonoBehaviour
                         if (mCollider.Raycast(ray, out hitInfo, 100000000) &&
                             !Physics.Raycast(ray, hitInfo.distance - 0.01f))
                         {
-                            phaseObject = tMonster;
+                            clickObject = tMonster;
                             // While paused, taps register only during a course step.
                             if (GamePause.getGamePause() && !CourseManager.instance.isCourse)
                             {
-                                phaseObject = null;
+                                clickObject = null;
                             }
                         }
                     }
@@ -675,7 +675,7 @@ public class GameManager : MonoBehaviour
 				    || endPosition.x < startPosition.x - this.slideRange
 				    || endPosition.y > startPosition.y + this.slideRange
 				    || endPosition.y < startPosition.y - this.slideRange) {
-					if (this.phaseObject != null && this.phaseObject.GetComponent<Monster> ().isClick) {
+					if (this.clickObject != null && this.clickObject.GetComponent<Monster> ().isClick) {
 						// Angle from the vertical. Rightward swipes are mirrored to 360 minus
 						// angle, giving the z rotation for the fling-out. A purely horizontal
 						// swipe divides by zero and Atan yields 90.
@@ -687,10 +687,10 @@ public class GameManager : MonoBehaviour
 						// nothing.
 						if (startPosition.y <= endPosition.y) {
 							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
-	                            phaseObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
+	                            clickObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
-	                        } else if (CourseManager.instance.courseMonster == this.phaseObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
-								phaseObject.GetComponent<Monster> ().handleMonster (new Vector3 (0, 0, angle), HandleType.Handle_Slide);
+	                        } else if (CourseManager.instance.courseMonster == this.clickObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
+								clickObject.GetComponent<Monster> ().handleMonster (new Vector3 (0, 0, angle), HandleType.Handle_Slide);
 								CourseManager.instance.clearCourse ();
 								PlayerManager.instance.playAnimator (PlayerAnimatorName.JuJue);
 							}
@@ -705,37 +705,37 @@ public class GameManager : MonoBehaviour
 				    || endPosition.x < startPosition.x - this.slideRange
 				    || endPosition.y > startPosition.y + this.slideRange
 				    || endPosition.y < startPosition.y - this.slideRange) {
-					if (this.phaseObject != null && this.phaseObject.GetComponent<Monster> ().isClick) {
+					if (this.clickObject != null && this.clickObject.GetComponent<Monster> ().isClick) {
 						float angle = Mathf.Atan (Mathf.Abs (startPosition.x - endPosition.x) / Mathf.Abs (startPosition.y - endPosition.y)) * Mathf.Rad2Deg;
 						if (startPosition.x < endPosition.x) {
 							angle = 360 - angle;
 						}
 						if (startPosition.y <= endPosition.y) {
 							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
-	                            phaseObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
+	                            clickObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
-	                        } else if (CourseManager.instance.courseMonster == this.phaseObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
-								phaseObject.GetComponent<Monster> ().handleMonster (new Vector3 (0, 0, angle), HandleType.Handle_Slide);
+	                        } else if (CourseManager.instance.courseMonster == this.clickObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
+								clickObject.GetComponent<Monster> ().handleMonster (new Vector3 (0, 0, angle), HandleType.Handle_Slide);
 								CourseManager.instance.clearCourse ();
 								PlayerManager.instance.playAnimator (PlayerAnimatorName.JuJue);
 							}
 						}
 					}
 				} else {
-					if (this.phaseObject != null && this.phaseObject.GetComponent<Monster> ().isClick) {
+					if (this.clickObject != null && this.clickObject.GetComponent<Monster> ().isClick) {
 						if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
 							// Approving a bad visitor ends the run. isEnd is set before
 							// handleMonster so the game-over check below fires this frame.
-							if (this.phaseObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {
+							if (this.clickObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {
 								this.isEnd = true;
 							}
-							this.phaseObject.GetComponent<Monster> ().handleMonster (Vector3.zero, HandleType.Handle_Click);
+							this.clickObject.GetComponent<Monster> ().handleMonster (Vector3.zero, HandleType.Handle_Click);
                             PlayerManager.instance.playAnimator(PlayerAnimatorName.TongYi);
-						} else if (CourseManager.instance.courseMonster == this.phaseObject && CourseManager.instance.courseType == CourseType.CourseType_Click) {
-							if (this.phaseObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {
+						} else if (CourseManager.instance.courseMonster == this.clickObject && CourseManager.instance.courseType == CourseType.CourseType_Click) {
+							if (this.clickObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {
 								this.isEnd = true;
 							}
-							this.phaseObject.GetComponent<Monster> ().handleMonster (Vector3.zero, HandleType.Handle_Click);
+							this.clickObject.GetComponent<Monster> ().handleMonster (Vector3.zero, HandleType.Handle_Click);
 							CourseManager.instance.clearCourse ();
 							PlayerManager.instance.playAnimator (PlayerAnimatorName.TongYi);
 						}
@@ -749,10 +749,10 @@ public class GameManager : MonoBehaviour
 				this.endPosition = Vector3.zero;
 			}
 			
-			// Relies on phaseObject still holding the tapped monster. The 1 second delay lets the
+			// Relies on clickObject still holding the tapped monster. The 1 second delay lets the
 			// approval animation play before the result screen.
 			if (isEnd) {
-				StartCoroutine(gameOverDelay(FinishType.FinishType_ShuangGui,this.phaseObject.GetComponent<Monster>().monsterIndex,this.phaseObject.GetComponent<Monster>().monsterComponentId));
+				StartCoroutine(gameOverDelay(FinishType.FinishType_ShuangGui,this.clickObject.GetComponent<Monster>().monsterIndex,this.clickObject.GetComponent<Monster>().monsterComponentId));
 				CourseManager.instance.clearCourse();
 			}
 		}
@@ -1302,11 +1302,11 @@ public class GameManager : MonoBehaviour
 		return new Vector3 (tScale, tScale, tScale);
 	}
 
-	public float getPositionZ (float tPositionZ)
+	public float getPositionZ (float tPositionY)
 	{
 		// Depth is derived from y so lower (nearer) visitors sort in front. For example, y = -2.5
 		// gives z = -0.0025.
-		return tPositionZ / 1000;
+		return tPositionY / 1000;
 	}
 
 	public IEnumerator gameOverDelay(FinishType finishType, int monsterIndex, int monsterComponentId){

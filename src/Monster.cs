@@ -314,7 +314,7 @@ public class Monster : MonoBehaviour {
 	}
 
 	//客户处理方式：0 拉走则代表不满意，1 点击则代表满意，2 时间耗尽，则代表生气失去客户
-	public void handleMonster(Vector3 ag, HandleType tHandleType){
+	public void handleMonster(Vector3 tAngle, HandleType tHandleType){
 		
 		// Both coroutines are stopped by name, which matches how they were started; this keeps a
 		// timeout from firing after a player action.
@@ -377,7 +377,7 @@ public class Monster : MonoBehaviour {
 		}
 		
 		handleType = tHandleType;
-		hanldAngle = ag;
+		hanldAngle = tAngle;
 		
 		if(tHandleType == HandleType.Handle_Slide){//拉走逻辑
 			

@@ -9,7 +9,7 @@ using UnityEngine;
 public class PNHttp : MonoBehaviour
 {
     //委托定义
-    public delegate void loadCallBack(string payMessage);
+    public delegate void loadCallBack(string resultMessage);
 
     //委托的实例化,绑定网络连接器
     public event loadCallBack OnLoadCallBack;

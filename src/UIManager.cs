@@ -174,10 +174,10 @@ public class UIManager : MonoBehaviour
 				return neglectParent.position;
 		}
 	
-		public void updateTitle (string tTitleIndex)
+		public void updateTitle (string tTitle)
 		{
 				
-				textTitle.text = tTitleIndex.ToString ();
+				textTitle.text = tTitle.ToString ();
 				textTitle.Commit ();
 		}
 

@@ -45,15 +45,15 @@ public class UI_Tips : MonoBehaviour
 		
 				// Text x offset narrows as the score gains digits: 1000 and up uses 0.38, 100 to
 				// 999 uses 0.68, below 100 uses 0.98.
-				float a = 0.38f;
+				float scoreTextX = 0.38f;
 				if (addScore >= 1000) {
-						a = 0.38f;
+						scoreTextX = 0.38f;
 				} else if (addScore >= 100 && addScore < 1000) {
-						a = 0.68f;
+						scoreTextX = 0.68f;
 				} else {
-						a = 0.98f;
+						scoreTextX = 0.98f;
 				}
-				textScore.transform.localPosition = new Vector3 (a, textScore.transform.localPosition.y, textScore.transform.localPosition.z);
+				textScore.transform.localPosition = new Vector3 (scoreTextX, textScore.transform.localPosition.y, textScore.transform.localPosition.z);
 		
 				// The text carries its own score, because it detaches and adds the score itself
 				// when its flight ends.

@@ -18,10 +18,10 @@ public class PlayJobsTests
 		&& m.targetObject != null && m.targetObject.name.EndsWith("_1") && !m.currentAnimator.GetCurrentAnimatorStateInfo(0).IsTag("Zou") && (type == null || m.monsterType == type));
 
 	// A run whose calendar turns a month every given seconds.
-	static void StartRun(float month)
+	static void StartRun(float secondsPerMonth)
 	{
 		GameRun.ToStartScreen(GameRun.Returning + GameRun.SeenTutorial);
-		GameManager.instance.gameUpdateTime = month;
+		GameManager.instance.gameUpdateTime = secondsPerMonth;
 		Player.Tap("Button_Start");
 	}
 
