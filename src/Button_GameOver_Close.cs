@@ -42,7 +42,7 @@ public class Button_GameOver_Close : MonoBehaviour {
 			if (getChild()) {
 				return;
 			}
-			if ((bool)gameObject) {
+			if (gameObject) {
 				// Release always stops the grow animation and restores scale 1, even if the
 				// pointer left the button.
 				StopCoroutine("startScale");
@@ -101,7 +101,7 @@ public class Button_GameOver_Close : MonoBehaviour {
 	/// True when UIParent has any child; the array includes UIParent itself, hence more than 1.
 	/// </summary>
 	private bool getChild () {
-		if (!(bool)GameObject.Find ("UIParent")) {
+		if (!GameObject.Find ("UIParent")) {
 			return false;
 		}
 		Transform[] transformArray = GameObject.Find ("UIParent").GetComponentsInChildren<Transform>();

@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour
 		AudioManager.instance.playMusic (true);
 		if (ComponentManager.instance.outMoveAll ()) {
 			Instantiate (
-				(GameObject)Resources.Load ("Scene/StartScene_Prefab", typeof(GameObject))
+				Resources.Load ("Scene/StartScene_Prefab", typeof(GameObject))
 			);
 			UIManager.instance.openUser ();
 		}
@@ -313,7 +313,7 @@ public class GameManager : MonoBehaviour
 		SignManager.instance.setTitle (titlePropertyArray [this.currentTitleIndex].titleName, false);
 
 		Instantiate (
-			(GameObject)Resources.Load ("Scene/Start_Prefab", typeof(GameObject))
+			Resources.Load ("Scene/Start_Prefab", typeof(GameObject))
 		);
 		if (ComponentManager.instance.outMoveAll ()) {
 			ComponentManager.instance.inMove( 
@@ -558,7 +558,7 @@ public class GameManager : MonoBehaviour
 	public GameObject createMonster (int tMonsterIndex)
 	{
 		return Instantiate (
-			(GameObject)Resources.Load ("Monster/" + tMonsterIndex, typeof(GameObject))
+			Resources.Load ("Monster/" + tMonsterIndex, typeof(GameObject))
 		, Vector3.zero, Quaternion.identity)
 		as GameObject;
 	}
@@ -686,7 +686,7 @@ public class GameManager : MonoBehaviour
 						// Only upward (or level) swipes reject a visitor. Downward drags do
 						// nothing.
 						if (startPosition.y <= endPosition.y) {
-							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
+							if (CourseManager.instance.courseType == CourseType.CourseType_None) {
 	                            clickObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
 	                        } else if (CourseManager.instance.courseMonster == this.clickObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
@@ -711,7 +711,7 @@ public class GameManager : MonoBehaviour
 							angle = 360 - angle;
 						}
 						if (startPosition.y <= endPosition.y) {
-							if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
+							if (CourseManager.instance.courseType == CourseType.CourseType_None) {
 	                            clickObject.GetComponent<Monster>().handleMonster(new Vector3(0, 0, angle), HandleType.Handle_Slide);
 	                            PlayerManager.instance.playAnimator(PlayerAnimatorName.JuJue);
 	                        } else if (CourseManager.instance.courseMonster == this.clickObject && CourseManager.instance.courseType == CourseType.CourseType_Slide) {
@@ -723,7 +723,7 @@ public class GameManager : MonoBehaviour
 					}
 				} else {
 					if (this.clickObject != null && this.clickObject.GetComponent<Monster> ().isClick) {
-						if ((int)CourseManager.instance.courseType == (int)CourseType.CourseType_None) {
+						if (CourseManager.instance.courseType == CourseType.CourseType_None) {
 							// Approving a bad visitor ends the run. isEnd is set before
 							// handleMonster so the game-over check below fires this frame.
 							if (this.clickObject.GetComponent<Monster> ().monsterType == MonsterType.Monster_Bad) {
@@ -1155,7 +1155,7 @@ public class GameManager : MonoBehaviour
 			}
 			UIManager.instance.updateScore (currentScore);
 			GameObject pTipsObject = Instantiate (
-				(GameObject)Resources.Load ("UI/Text_Warning", typeof(GameObject)), 
+				Resources.Load ("UI/Text_Warning", typeof(GameObject)), 
 				Vector3.zero, Quaternion.identity)
 			as GameObject;
 			pTipsObject.GetComponent<Tips_Warning> ().SetTextScore (tScore);
@@ -1287,7 +1287,7 @@ public class GameManager : MonoBehaviour
 		// does not stall. It matches maxMonsterCount 6.
 		for (int mMonsterIndex = 1; mMonsterIndex <= 6; mMonsterIndex++) {
 			GameObject tObject = Instantiate (
-				(GameObject)Resources.Load ("Monster/" + mMonsterIndex, typeof(GameObject)), 
+				Resources.Load ("Monster/" + mMonsterIndex, typeof(GameObject)), 
 				Vector3.zero, Quaternion.identity)
 			as GameObject;
 			Destroy (tObject);
@@ -1328,7 +1328,7 @@ public class GameManager : MonoBehaviour
 	{
 		// 生成actionTips
 		GameObject pTipsObject = Instantiate (
-			                     (GameObject)Resources.Load ("UI/UI_Tips", typeof(GameObject)), 
+			                     Resources.Load ("UI/UI_Tips", typeof(GameObject)), 
 			                     Vector3.zero, Quaternion.identity)
 			                     as GameObject;
 		// Both ranges have equal bounds, so index is always 0 and the banner y is always 3.84.

@@ -36,7 +36,7 @@ public class LightManager : MonoBehaviour {
 			{
 				currentAnimator.Play("Light_ON");
 				//show effect 100
-				GameObject addScore = (GameObject)Instantiate(Resources.Load("UI/AddScore_Prefab",typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject addScore = Instantiate(Resources.Load("UI/AddScore_Prefab",typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 				// Each relit lamp awards 100 points.
 				addScore.GetComponent<AddScoreManager>().setScore(100);
 				addScore.transform.position = transform.position;

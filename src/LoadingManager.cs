@@ -60,7 +60,7 @@ public class LoadingManager : MonoBehaviour {
 		authorContext = context[1];
 		// Built from the label's current text, so the dots are added to whatever the label shows
 		// at start.
-		loadingContextArray = new string[]{labelLoading.text.ToString(),labelLoading.text.ToString()+".",labelLoading.text.ToString()+"..",labelLoading.text.ToString()+"..."};
+		loadingContextArray = new string[]{labelLoading.text,labelLoading.text+".",labelLoading.text+"..",labelLoading.text+"..."};
 	}
 	
 	//load next scene--> Scene_Game

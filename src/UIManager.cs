@@ -177,7 +177,7 @@ public class UIManager : MonoBehaviour
 		public void updateTitle (string tTitle)
 		{
 				
-				textTitle.text = tTitle.ToString ();
+				textTitle.text = tTitle;
 				textTitle.Commit ();
 		}
 

@@ -38,7 +38,7 @@ public class UserManager : MonoBehaviour
 
     public void userConfirmation()
     {
-        userName = labelName.text.ToString();
+        userName = labelName.text;
         // Stored URL-escaped; userWelcome unescapes it before display.
         userName = WWW.EscapeURL(userName);
         DataManager.setUserName(userName);

@@ -74,7 +74,7 @@ public class PlayJobsTests
 		Monster bad = Head(Monster_Bad);
 		before = Score();
 		Player.Swipe(bad.name);
-		Assert.Equal("anim Fei", ((IScreenShow)bad.currentAnimator).ScreenText);
+		Assert.Equal("anim Fei", bad.currentAnimator.ScreenText);
 		Assert.NotEmpty(GameObject.Find("OtherManager").GetComponentsInChildren<Component_Fly>());
 		Assert.True(Score() > before);
 
