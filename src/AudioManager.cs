@@ -20,7 +20,6 @@ public class AudioManager : MonoBehaviour {
 	/// </summary>
 	public AudioSource playAudio (string audioName, bool isLoop) {
 		//加载音效
-		float audioValue = 1f;
 		if (!iPlayerPrefs.GetBool ("Setting_Audio")) {
 			return null;
 		}
@@ -34,7 +33,7 @@ public class AudioManager : MonoBehaviour {
 		audioObject.transform.position = Vector3.zero;
 		audioSource = audioObject.AddComponent<AudioSource> ();
 		audioSource.clip = audioClip;
-		audioSource.volume = audioValue;
+		audioSource.volume = 1f;
 		// Pan level 0 plays the clip as flat 2D sound wherever the object sits.
 		audioSource.panLevel = 0.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
@@ -68,8 +67,7 @@ public class AudioManager : MonoBehaviour {
 		audioObject.transform.position = Vector3.zero;
 		audioSource = audioObject.AddComponent<AudioSource> ();
 		audioSource.clip = audioClip;
-		float audioValue = 1f;
-		audioSource.volume = audioValue;
+		audioSource.volume = 1f;
 		audioSource.panLevel = 0.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
 		audioSource.Play ();
@@ -121,8 +119,7 @@ public class AudioManager : MonoBehaviour {
 		audioObject.transform.position = Vector3.zero;
 		audioSource = audioObject.AddComponent<AudioSource> ();
 		audioSource.clip = audioClip;
-		float audioValue = 1f;
-		audioSource.volume = audioValue;
+		audioSource.volume = 1f;
 		audioSource.panLevel = 0.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
 		audioSource.Play ();

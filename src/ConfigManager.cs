@@ -18,9 +18,7 @@ public class ConfigManager : MonoBehaviour
 
         // The row is picked with Random.Range over beginIndex inclusive to endIndex exclusive, so
         // rows 0 to 100; the file needs at least 101 lines or the index is out of range.
-        string[] arr2 = arr[UnityEngine.Random.Range(beginIndex, endIndex)].Split('|');
-
-        return arr2;
+        return arr[UnityEngine.Random.Range(beginIndex, endIndex)].Split('|');
     }
 
     public static string[] getUserNameArray()

@@ -33,8 +33,7 @@ public class PNHttp : MonoBehaviour
         }
 
         GameObject tObject = new GameObject("pnHttp");
-        PNHttp pnHttp = tObject.AddComponent<PNHttp>();
-        return pnHttp;
+        return tObject.AddComponent<PNHttp>();
     }
 
     /// <summary>
@@ -152,7 +151,7 @@ public class PNHttp : MonoBehaviour
         string tData = "BasicData@HGUAN@" + DataManager.GetGameTime() + "@" + SystemInfo.deviceUniqueIdentifier + "@360@" + System.DateTime.Now.ToString("yyyyMMddHHmmss");
         byte[] tBytes = System.Text.Encoding.UTF8.GetBytes(tData);
         // Fire-and-forget: the reply is never read.
-        WWW www = new WWW(PNUrlConstant.CONFIG_URL_SUBMIT_DATA, tBytes);
+        new WWW(PNUrlConstant.CONFIG_URL_SUBMIT_DATA, tBytes);
     }
 
     /// <summary>

@@ -218,7 +218,6 @@ public class iScale : iTweener
             else enabled = false;
             return;
         }
-        float e = Evaluate(elapsed / duration);
-        transform.localScale = Vector3.Lerp(from, to, e);
+        transform.localScale = Vector3.Lerp(from, to, Evaluate(elapsed / duration));
     }
 }
