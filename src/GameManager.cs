@@ -236,9 +236,9 @@ public class GameManager : MonoBehaviour
 		// units, matching sceneSize = 2048/100 by 1536/100.
 		this.moveSpeed /= this.valueRatio;
 		this.patienceTimeIndex = 0;
-		// Total game months (maxYear*12 = 360) are split evenly across the patience stages. For
+		// Total game months (maxYear*maxMonth = 360) are split evenly across the patience stages. For
 		// example, 4 stages gives 90 ticks per stage. Length must be non-zero.
-		this.patienceTimeSection = maxYear * 12 / this.randomPatienceTimeProperty.Length;
+		this.patienceTimeSection = maxYear * maxMonth / this.randomPatienceTimeProperty.Length;
 		this.currentNeglect = 0;
 		this.upColor = (int)AttitudeType.NothingType;
 		this.handleCount = 0;
@@ -263,11 +263,11 @@ public class GameManager : MonoBehaviour
         this.tipsMoveTargets = new float[] {-7.6f ,7.6f };
 
 		/*刷新时间池*/
-		this.timeSection_Left = maxYear * 12 / this.refreshTimePoolArray_Left.Length;
+		this.timeSection_Left = maxYear * maxMonth / this.refreshTimePoolArray_Left.Length;
 		this.timeSectionIndex_Left = 0;
-		this.timeSection_Center = maxYear * 12 / this.refreshTimePoolArray_Center.Length;
+		this.timeSection_Center = maxYear * maxMonth / this.refreshTimePoolArray_Center.Length;
 		this.timeSectionIndex_Center = 0;
-		this.timeSection_Right = maxYear * 12 / this.refreshTimePoolArray_Right.Length;
+		this.timeSection_Right = maxYear * maxMonth / this.refreshTimePoolArray_Right.Length;
 		this.timeSectionIndex_Right = 0;
 
 		/*刷新怪物池*/
@@ -1284,8 +1284,8 @@ public class GameManager : MonoBehaviour
 	private void initMonster ()
 	{
 		// Loading and immediately destroying ids 1..6 warms the resources so the first real spawn
-		// does not stall. It matches maxMonsterCount 6.
-		for (int mMonsterIndex = 1; mMonsterIndex <= 6; mMonsterIndex++) {
+		// does not stall.
+		for (int mMonsterIndex = 1; mMonsterIndex <= this.maxMonsterCount; mMonsterIndex++) {
 			GameObject tObject = Instantiate (
 				Resources.Load ("Monster/" + mMonsterIndex, typeof(GameObject)), 
 				Vector3.zero, Quaternion.identity)
