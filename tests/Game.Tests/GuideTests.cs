@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 9, 10 and 13: the tutorial, pause and settings, the back key.
-public class GuideJobsTests
+// The tutorial, pause and settings, the back key.
+public class GuideTests
 {
 	[Fact]
 	public void FirstRunWaitsOnTheExplanationThenGuidesEachFirstVisitorOnlyByItsOwnGesture()

@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 3: launch, the name picker, starting a run.
-public class StartJobsTests
+// Launch, the name picker, starting a run.
+public class StartTests
 {
 	[Fact]
 	public void LaunchTypesALoadingLineThenReachesTheGameWithFirstRunSettings()

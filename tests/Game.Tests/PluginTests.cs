@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14 and 15: the atlas builder and the 2D Toolkit helper components.
-public class PluginJobsTests
+// The atlas builder and the 2D Toolkit helper components.
+public class PluginTests
 {
 	static void WritePng(string name, int width, int height)
 	{

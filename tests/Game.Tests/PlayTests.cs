@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using static MonsterType;
 
-// Jobs 4 to 8 and 11: visitors, calendar, titles, achievements, desk props, game over.
-public class PlayJobsTests
+// Visitors, calendar, titles, achievements, desk props, game over.
+public class PlayTests
 {
 	static int Score() => int.TryParse(GameRun.Shown("Text_Score"), out int s) ? s : -1;
 	static int Year() => int.TryParse(GameRun.Shown("Text_Time")?.Substring(0, 2), out int y) ? y : -1;

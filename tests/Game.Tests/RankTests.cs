@@ -5,8 +5,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 12: the leaderboard: score and title sent at each game over, the ranking panel, sign-in, failure.
-public class RankJobTests
+// The leaderboard: score and title sent at each game over, the ranking panel, sign-in, failure.
+public class RankTests
 {
 	// The panel's rows top to bottom, then its own row if shown, each "index name score".
 	static string Rows()
