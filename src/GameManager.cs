@@ -840,20 +840,20 @@ public class GameManager : MonoBehaviour
 	{
 		for (int index1 = 0; index1 < this.leftArray.Length - 1; index1++) {
 			if (!this.leftArray [index1].GetComponent<FloorProperty> ().isOccupy) {
-				bool isTrue = false;
+				bool isFilled = false;
 				for (int index2 = index1 + 1; index2 < this.leftArray.Length; index2++) {
 					// Patience 10 appears to mark a visitor that must not be advanced. The slot
 					// must have a live monster here, or GetComponent on null throws.
-					if (this.leftArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.leftArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isTrue == false) {
+					if (this.leftArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.leftArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isFilled == false) {
 						// Occupancy flags are swapped before the monster lookup. If that lookup
 						// returned null the flags would still have moved.
 						this.leftArray [index1].GetComponent<FloorProperty> ().isOccupy = true;
 						this.leftArray [index2].GetComponent<FloorProperty> ().isOccupy = false;
 						GameObject tObject = this.getMonsterByTargetObject (this.leftArray [index2]);
 						if (tObject != null) {
-							// isTrue limits each empty slot to pulling forward one visitor, the
+							// isFilled limits each empty slot to pulling forward one visitor, the
 							// nearest occupied one behind it.
-							isTrue = true;
+							isFilled = true;
 							tObject.GetComponent<Monster> ().targetObject = this.leftArray [index1];
 							tObject.GetComponent<Monster> ().queuingMove (
 								this.getTargetPosition (this.leftArray [index1]),
@@ -874,14 +874,14 @@ public class GameManager : MonoBehaviour
 	{
 		for (int index1 = 0; index1 < this.centerArray.Length - 1; index1++) {
 			if (!this.centerArray [index1].GetComponent<FloorProperty> ().isOccupy) {
-				bool isTrue = false;
+				bool isFilled = false;
 				for (int index2 = index1 + 1; index2 < this.centerArray.Length; index2++) {
-					if (this.centerArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.centerArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isTrue == false) {
+					if (this.centerArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.centerArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isFilled == false) {
 						this.centerArray [index1].GetComponent<FloorProperty> ().isOccupy = true;
 						this.centerArray [index2].GetComponent<FloorProperty> ().isOccupy = false;
 						GameObject tObject = this.getMonsterByTargetObject (this.centerArray [index2]);
 						if (tObject != null) {
-							isTrue = true;
+							isFilled = true;
 							tObject.GetComponent<Monster> ().targetObject = this.centerArray [index1];
 							tObject.GetComponent<Monster> ().queuingMove (
 								this.getTargetPosition (this.centerArray [index1]),
@@ -901,14 +901,14 @@ public class GameManager : MonoBehaviour
 	{
 		for (int index1 = 0; index1 < this.rightArray.Length - 1; index1++) {
 			if (!this.rightArray [index1].GetComponent<FloorProperty> ().isOccupy) {
-				bool isTrue = false;
+				bool isFilled = false;
 				for (int index2 = index1 + 1; index2 < this.rightArray.Length; index2++) {
-					if (this.rightArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.rightArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isTrue == false) {
+					if (this.rightArray [index2].GetComponent<FloorProperty> ().isOccupy && this.getMonsterByTargetObject (this.rightArray [index2]).GetComponent<Monster> ().currentPatience != 10 && isFilled == false) {
 						this.rightArray [index1].GetComponent<FloorProperty> ().isOccupy = true;
 						this.rightArray [index2].GetComponent<FloorProperty> ().isOccupy = false;
 						GameObject tObject = this.getMonsterByTargetObject (this.rightArray [index2]);
 						if (tObject != null) {
-							isTrue = true;
+							isFilled = true;
 							tObject.GetComponent<Monster> ().targetObject = this.rightArray [index1];
 							tObject.GetComponent<Monster> ().queuingMove (
 								this.getTargetPosition (this.rightArray [index1]),

@@ -876,14 +876,14 @@ public class Monster : MonoBehaviour {
 			monsterScore = monsterScores[currentPatience];
 		}
 
-		int comboIndex = 1;
+		int comboMultiple = 1;
 		if(GameManager.instance.getClickMode() == ClickMode.ClickMode_Combo){
 			// Combo mode doubles the award; for example, 50 becomes 100.
-			comboIndex = 2;
+			comboMultiple = 2;
 		}
 
 		if(isResult){
-			GameManager.instance.addScore(monsterScore * comboIndex);
+			GameManager.instance.addScore(monsterScore * comboMultiple);
 		}
 		
 		GameObject uiModelResult = Resources.Load("UI/UI_Result" ,typeof(GameObject)) as GameObject;
